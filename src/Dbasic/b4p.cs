@@ -57,6 +57,7 @@ namespace Dbasic {
                     b4pdir = b4pdir.Remove(0, 6);
                     if (System.Environment.OSVersion.Platform != PlatformID.WinCE) cPPC = "false";
                 }
+                else if (b4pdir.StartsWith("file:")) b4pdir = b4pdir.Remove(0, 5);
                 var__main_args = args;
                 autoScale = true;
                 this.initialize();
