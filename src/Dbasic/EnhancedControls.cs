@@ -26,12 +26,12 @@ namespace Dbasic.EnhancedControls
 
         public void AddEvents()
         {
-            FormClosing += Closing;
+            FormClosing += CloseRequested;
         }
 
         // The main form runs its close sub and ends the program; another form is hidden instead,
         // runs its close sub, and can be shown again.
-        void Closing(object sender, FormClosingEventArgs e)
+        void CloseRequested(object sender, FormClosingEventArgs e)
         {
             if (this == program.mainForm)
             {
