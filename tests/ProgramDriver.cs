@@ -60,8 +60,16 @@ public abstract class ProgramDriver : IDisposable
     {
         string engine = Path.Combine(Work, "sbagene.exe");
         File.WriteAllText(engine, "#!/bin/sh\necho \"$@\" >> \"$(dirname \"$0\")/played.txt\"\n"
-            + "cat \"$HOME\"/.mono/registry/CurrentUser/software/*/*/values.xml > \"$(dirname \"$0\")/during.xml\"\n");
+            + "cat \"$HOME\"/.mono/registry/CurrentUser/*/*/values.xml \"$HOME\"/.mono/registry/CurrentUser/*/*/*/values.xml"
+            + " \"$MONO_REGISTRY_PATH\"/LocalMachine/*/*/*/*/*/values.xml > \"$(dirname \"$0\")/during.xml\"\n");
         System.Diagnostics.Process.Start("chmod", "+x \"" + engine + "\"").WaitForExit();
+    }
+
+    /// <summary>A DWORD of the registry as it was while the engine played.</summary>
+    protected int During(string name)
+    {
+        string xml = File.ReadAllText(Path.Combine(Work, "during.xml"));
+        return int.Parse(System.Text.RegularExpressions.Regex.Match(xml, "name=\"" + name + "\"\\s+type=\"int\">(-?\\d+)<").Groups[1].Value);
     }
 
     protected string Played { get { string f = Path.Combine(Work, "played.txt"); return File.Exists(f) ? File.ReadAllText(f).Trim() : null; } }
@@ -74,6 +82,8 @@ public abstract class ProgramDriver : IDisposable
         Timer timer = new Timer { Interval = 100 };
         timer.Tick += delegate
         {
+            // The start calls DoEvents; the steps wait for the program's own message loop.
+            if (!Application.MessageLoop) return;
             timer.Stop();
             Main = null;
             foreach (Form form in Application.OpenForms) if (form.Menu != null) Main = form;

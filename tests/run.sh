@@ -9,4 +9,4 @@ scratch=$(mktemp -d)
 trap 'rm -rf "$scratch"' EXIT
 cd tests/bin/Debug/net48
 HOME="$scratch" MONO_REGISTRY_PATH="$scratch/machine" MONO_IOMAP=all \
-  xvfb-run -a -s "-screen 0 800x600x24" mono "$runner" Tests.dll -parallel none </dev/null
+  xvfb-run -a -s "-screen 0 800x600x24" mono "$runner" Tests.dll -parallel none "$@" </dev/null
