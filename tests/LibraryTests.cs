@@ -103,7 +103,7 @@ public class LibraryTests
         {
             foreach (Form open in Application.OpenForms)
             {
-                TextBox box = Find<TextBox>(open);
+                TextBox box = ProgramDriver.Find<TextBox>(open, t => true);
                 if (box == null) continue;
                 timer.Stop();
                 box.Text = "typed line";
@@ -113,17 +113,6 @@ public class LibraryTests
         };
         timer.Start();
         Assert.Equal("typed line", new ControlsExDevice.InputBox().Show("Say", "Title", "", -1, -1));
-    }
-
-    static T Find<T>(Control parent) where T : Control
-    {
-        foreach (Control c in parent.Controls)
-        {
-            if (c is T) return (T)c;
-            T inner = Find<T>(c);
-            if (inner != null) return inner;
-        }
-        return null;
     }
 
     [Fact]

@@ -110,7 +110,7 @@ public abstract class ProgramDriver : IDisposable
         return null;
     }
 
-    protected static T Find<T>(Control parent, Func<T, bool> match) where T : Control
+    internal static T Find<T>(Control parent, Func<T, bool> match) where T : Control
     {
         foreach (Control c in parent.Controls)
         {
