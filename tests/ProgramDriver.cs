@@ -83,10 +83,10 @@ public abstract class ProgramDriver : IDisposable
         timer.Tick += delegate
         {
             // The start calls DoEvents; the steps wait for the program's own message loop.
-            if (!Application.MessageLoop) return;
-            timer.Stop();
             Main = null;
             foreach (Form form in Application.OpenForms) if (form.Menu != null) Main = form;
+            if (!Application.MessageLoop || Main == null) return;
+            timer.Stop();
             try { steps(); }
             catch (Exception e) { failure = e; }
             if (!Main.IsDisposed) Menu("E&xit").PerformClick();
@@ -95,6 +95,29 @@ public abstract class ProgramDriver : IDisposable
         new Dbasic.b4p(new string[0]);
         timer.Dispose();
         if (failure != null) throw new Exception("Step failed", failure);
+    }
+
+    /// <summary>Answers the next message box with that button; the result gives its text once answered.</summary>
+    protected static Func<string> Answer(string button)
+    {
+        string message = null;
+        Timer timer = new Timer { Interval = 100 };
+        timer.Tick += delegate
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                // Mono's message box keeps its text in a field of its own.
+                FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                Button answer = Find<Button>(form, b => b.Text.Replace("&", "") == button);
+                if (text == null || answer == null) continue;
+                timer.Dispose();
+                message = (string)text.GetValue(form);
+                answer.PerformClick();
+                return;
+            }
+        };
+        timer.Start();
+        return () => message;
     }
 
     protected MenuItem Menu(string text) { return FindItem(Main.Menu.MenuItems, text); }

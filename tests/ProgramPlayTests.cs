@@ -148,6 +148,28 @@ public class ProgramPlayTests : ProgramDriver
     }
 
     [Fact]
+    public void WithoutAnEngineItSaysSoAndCannotAssociateOrPlay()
+    {
+        ThreeFiles();
+        string engine = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sbagene.exe");
+        File.Move(engine, engine + ".away");
+        try
+        {
+            Func<string> message = Answer("OK");
+            Run(delegate
+            {
+                Assert.Contains("\"sbagene.exe\" is required", message());
+                Assert.Equal(1, Tabs.SelectedIndex);
+                Assert.False(Check("Associate").Enabled);
+                Assert.False(Menu("Play &Random").Enabled);
+                Click(Tree, Tree.Nodes[0]);
+                Assert.False(Menu("&Play").Enabled);
+            });
+        }
+        finally { File.Move(engine + ".away", engine); }
+    }
+
+    [Fact]
     public void SleepAndDimFlagsAreSavedAndShownAtTheNextStart()
     {
         Run(delegate

@@ -121,26 +121,10 @@ public class ProgramTests : ProgramDriver
     public void AnErrorInASubAsksToContinueAndNoEndsTheProgram()
     {
         Sbg("bad.sbg", "# Bad\r\n+25:00:00 off\r\n");
-        string message = null;
-        Timer answer = new Timer { Interval = 100 };
-        answer.Tick += delegate
-        {
-            foreach (Form form in Application.OpenForms)
-            {
-                Button no = Find<Button>(form, b => b.Text.Replace("&", "") == "No");
-                if (no == null) continue;
-                answer.Stop();
-                // Mono's message box keeps its text in a field of its own.
-                message = (string)form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
-                no.PerformClick();
-                return;
-            }
-        };
-        answer.Start();
+        Func<string> message = Answer("No");
         new Dbasic.b4p(new string[0]);
-        answer.Dispose();
         Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Visible);
-        Assert.StartsWith("An error occurred on sub __main_sbg2tree.", message);
-        Assert.EndsWith("Continue?", message);
+        Assert.StartsWith("An error occurred on sub __main_sbg2tree.", message());
+        Assert.EndsWith("Continue?", message());
     }
 }
