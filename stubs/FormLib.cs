@@ -9,11 +9,8 @@ namespace FormLib
 {
     public class FormLib
     {
-        Form form;
-
         public FormLib(Form form, object program)
         {
-            this.form = form;
         }
 
         public int alRight { get { return (int)HorizontalAlignment.Right; } }

@@ -99,9 +99,8 @@ namespace Dbasic.EnhancedControls
 
     public class CEnhancedLabel : Label
     {
-        b4p program;
         public string name;
-        public CEnhancedLabel(b4p program) { this.program = program; }
+        public CEnhancedLabel(b4p program) { }
         public string propName { get { return name; } }
 
         /// <summary>A transparent label shows its parent's background.</summary>
