@@ -60,12 +60,7 @@ namespace TreeView
         public TreeNode GetNode(int index) { return tree.Nodes[index]; }
         public int Count { get { return tree.Nodes.Count; } }
 
-        /// <summary>Removes every node, the children of the root nodes included.</summary>
-        public void RemoveAllNodes()
-        {
-            foreach (TreeNode node in tree.Nodes) node.Nodes.Clear();
-            tree.Nodes.Clear();
-        }
+        public void RemoveAllNodes() { tree.Nodes.Clear(); }
 
         public void CollapseAll() { tree.CollapseAll(); }
         public void ExpandAll() { tree.ExpandAll(); }

@@ -67,6 +67,7 @@ public class ProgramTests : ProgramDriver
     public void SelectingAFileShowsItsHtmlAndCover()
     {
         ThreeFiles();
+        Sbg("delta.sbg", "# Title\0Gamma Title\0Delta text\r\n");
         Run(delegate
         {
             Click(Tree, Tree.Nodes[0]);
@@ -77,20 +78,29 @@ public class ProgramTests : ProgramDriver
             Assert.True(Menu("&Play").Enabled);
             Click(Tree, Tree.Nodes[2]);
             Assert.DoesNotContain("<img", Html);
+            // A title that is another file's category still shows its own file.
+            Menu("&Category").PerformClick();
+            Click(Tree, Node(Node(Tree.Nodes, "(Uncategorized)").Nodes, "Gamma Title"));
+            Assert.Contains("<span>Gamma text</span>", Html);
         });
     }
 
     [Fact]
     public void OptionsAndAboutSwitchTabsAndInfoShowsVersionAndReadme()
     {
+        // Files that can't be written (here another reader lets no one write) are read all the same.
+        string readme = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Readme.txt"));
+        Sbg("alpha.sbg", "# Alpha\0Alpha text\r\n");
+        using (new FileStream(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Readme.txt"), FileMode.Open, FileAccess.Read, FileShare.Read))
+        using (new FileStream(Path.Combine(Work, "alpha.sbg"), FileMode.Open, FileAccess.Read, FileShare.Read))
         Run(delegate
         {
+            Assert.Equal("Alpha", Nodes(Tree));
             Menu("&Options...").PerformClick();
             Assert.Equal(1, Tabs.SelectedIndex);
             Menu("&About...").PerformClick();
             Assert.Equal(2, Tabs.SelectedIndex);
             Assert.NotNull(Find<Label>(Main, l => l.Text.StartsWith("v1.03")));
-            string readme = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Readme.txt"));
             Assert.Equal(readme, Find<TextBox>(Tabs.TabPages[2], t => t.Multiline).Text);
         });
     }

@@ -372,6 +372,7 @@ namespace Dbasic {
                 var__main_sval = this.Other.GetStringFromObject(__main_reg.GetValue(var__main_ssf, "IsPlaying"));
 
                 if (LCompareEqual(var__main_sval, "1"))  {
+                    __main_reg.SetDWordValue(var__main_ssf, "IsPlaying", 0);
 
                     if (LCompareEqual(var__main_lnosleep, "1"))
                         __main_restorenosleep();
@@ -621,7 +622,7 @@ namespace Dbasic {
                     var__main_ioriginal__main_i = double.Parse(var__main_i, cul);
                     while (var__main_ioriginal__main_i <= final__main_i) {
                         System.Windows.Forms.Application.DoEvents();
-                        htStreams.Add("_main_f1", new CStreamRandom(System.IO.Path.Combine(b4pdir, __main_alfiles[(int)(var__main_i == "" ? 0 : double.Parse(var__main_i, cul))].ToString()), FileMode.OpenOrCreate, FileAccess.ReadWrite));
+                        htStreams.Add("_main_f1", new CStreamRandom(System.IO.Path.Combine(b4pdir, __main_alfiles[(int)(var__main_i == "" ? 0 : double.Parse(var__main_i, cul))].ToString()), FileMode.OpenOrCreate, FileAccess.Read));
                         if (htControls["__main_bin"] != null) {
                             CEnhancedObject.htShemotAzamim.Remove(htControls["__main_bin"]);
 
@@ -772,6 +773,11 @@ namespace Dbasic {
                 return "";
             }
             catch(Exception ex) {
+                if (htStreams.Contains("_main_f1")) {
+                    ((IStream)htStreams["_main_f1"]).Close();
+                    htStreams.Remove("_main_f1");
+                }
+
                 ShowError(ex, "__main_sbg2tree");
                 return "";
             }
@@ -1051,7 +1057,7 @@ namespace Dbasic {
                 CEnhancedObject.htShemotAzamim[__main_obj] = "__main_obj";
                 __main_obj.FromControl((Control)CEnhancedObject.GetControlStringOrRef("main", Dbasic.Other.UnfixModuleName(__main_txtabout.propName.Substring(1, __main_txtabout.propName.Length - 1))));
                 __main_obj.SetProperty("ReadOnly", "true");
-                htStreams.Add("_main_f1", new CStreamRandom(System.IO.Path.Combine(b4pdir, b4pdir + Convert.ToChar(92) + "Readme.txt"), FileMode.OpenOrCreate, FileAccess.ReadWrite));
+                htStreams.Add("_main_f1", new CStreamRandom(System.IO.Path.Combine(b4pdir, b4pdir + Convert.ToChar(92) + "Readme.txt"), FileMode.OpenOrCreate, FileAccess.Read));
                 if (htControls["__main_bin"] != null) {
                     CEnhancedObject.htShemotAzamim.Remove(htControls["__main_bin"]);
                 }
@@ -1311,6 +1317,8 @@ namespace Dbasic {
                 Cursor.Current = Convert.ToBoolean("true".ToLower(cul)) ? System.Windows.Forms.Cursors.WaitCursor : System.Windows.Forms.Cursors.Default;
                 __main_sbgsort();
                 __main_tvwmain.RemoveAllNodes();
+                __main_ndnocat.Value.Nodes.Clear();
+                __main_ndnodur.Value.Nodes.Clear();
                 __main_tvwmain.Refresh();
                 if (__main_alfiles.Count.ToString(cul) == "0")  {
                     __main_tvwmain.ImageMode = Convert.ToBoolean("false".ToLower(cul));
@@ -1396,7 +1404,7 @@ namespace Dbasic {
 
                     if (__main_ndnodur.Count > 0)  {
                         __main_tvwmain.InsertNode((int)(double)__main_tvwmain.Count, __main_ndnodur.Value);
-                        var__main_dhtm = ", ";
+                        var__main_dhtm = var__main_suncats + ", ";
                         var__main_suncats = __main_ndnodur.Count.ToString(cul);
                         var__main_suncats = var__main_dhtm + var__main_suncats + " " + "of unknown duration";
                     }
@@ -1779,7 +1787,8 @@ namespace Dbasic {
                         final__main_i = 0;
                         var__main_ioriginal__main_i = double.Parse(var__main_ssrch, cul);
                         while (step__main_i > 0 ? var__main_ioriginal__main_i <= final__main_i : var__main_ioriginal__main_i >= final__main_i) {
-                            if (__main_alfiles[(int)(var__main_ssrch == "" ? 0 : double.Parse(var__main_ssrch, cul))].ToString().IndexOf(this.__main_tvwmain.SelectedText + '\0', 0) > -1) {
+                            this.var__main_sfields = __main_alfiles[(int)(var__main_ssrch == "" ? 0 : double.Parse(var__main_ssrch, cul))].ToString().Split('\0'.ToString(cul).ToCharArray());
+                            if (((string[])var__main_sfields)[((Array)this.var__main_sfields).GetLength(0) - 2] == this.__main_tvwmain.SelectedText) {
                                 break;
                             }
 
