@@ -48,18 +48,19 @@ public class ProgramTests : ProgramDriver
     public void SortRegroupsWithUnknownGroupsLast()
     {
         ThreeFiles();
+        Sbg("long.sbg", "#Long\0Long text\r\n+12:30:00 off\r\n");
         Run(delegate
         {
             Menu("&Category").PerformClick();
-            Assert.Equal("Focus[Alpha Title]|(Uncategorized)[beta.sbg,Gamma Title]", Nodes(Tree));
-            Assert.Contains("Found 3 file(s), 2 uncategorized.", Html);
+            Assert.Equal("Focus[Alpha Title]|(Uncategorized)[beta.sbg,Gamma Title,Long]", Nodes(Tree));
+            Assert.Contains("Found 4 file(s), 3 uncategorized.", Html);
             Menu("&Duration").PerformClick();
-            Assert.Equal("10 Minutes[Gamma Title]|30 Minutes[Alpha Title]|(Unknown Duration)[beta.sbg]", Nodes(Tree));
+            Assert.Equal("10 Minutes[Gamma Title]|30 Minutes[Alpha Title]|750 Minutes[Long]|(Unknown Duration)[beta.sbg]", Nodes(Tree));
             Assert.True(Menu("&Duration").Checked && !Menu("&Category").Checked);
             Menu("&Category").PerformClick();
-            Assert.Equal("Focus[Alpha Title]|(Uncategorized)[beta.sbg,Gamma Title]", Nodes(Tree));
+            Assert.Equal("Focus[Alpha Title]|(Uncategorized)[beta.sbg,Gamma Title,Long]", Nodes(Tree));
             Menu("&Title").PerformClick();
-            Assert.Equal("Alpha Title|beta.sbg|Gamma Title", Nodes(Tree));
+            Assert.Equal("Alpha Title|beta.sbg|Gamma Title|Long", Nodes(Tree));
         });
     }
 

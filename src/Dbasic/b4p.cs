@@ -608,7 +608,7 @@ namespace Dbasic {
                 if (!LCompareEqual(var__main_lsbgcount, "0"))  {
                     __main_statuswrite("Parsing information, please wait...", "1");
                     var__main_sbg = new string[(int)(var__main_lsbgcount == "" ? 0 : double.Parse(var__main_lsbgcount, cul)), 6];
-                    this.timeFormat = "hh:mm:ss".Replace("M", "m").Replace("S", "s").Replace("T", "t");
+                    this.timeFormat = "HH:mm:ss".Replace("M", "m").Replace("S", "s").Replace("T", "t");
                     if (htControls["__main_sex"] != null) {
                         CEnhancedObject.htShemotAzamim.Remove(htControls["__main_sex"]);
 
