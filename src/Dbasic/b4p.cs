@@ -1270,17 +1270,17 @@ namespace Dbasic {
             }
         }
         private string __main_mnufileplayrandom_click()  {
-            string var__ri;
-            string var__playingtext;
+            string var__main_ri;
+            string var__main_playingtext;
             try  {
-                var__ri = ((Array)var__main_sbg).GetLength(0).ToString(cul);
+                var__main_ri = ((Array)var__main_sbg).GetLength(0).ToString(cul);
 
-                var__ri = rnd.Next(0, (int)(var__ri == "" ? 0 : double.Parse(var__ri, cul))).ToString(cul);
-                var__playingtext = "Playing " + ((string[,])var__main_sbg)[(int)(var__ri == "" ? 0 : double.Parse(var__ri, cul)), 2] + "...";
+                var__main_ri = rnd.Next(0, (int)(var__main_ri == "" ? 0 : double.Parse(var__main_ri, cul))).ToString(cul);
+                var__main_playingtext = "Playing " + ((string[,])var__main_sbg)[(int)(var__main_ri == "" ? 0 : double.Parse(var__main_ri, cul)), 2] + "...";
 
-                __main_statuswrite(var__playingtext, "1");
+                __main_statuswrite(var__main_playingtext, "1");
                 System.Threading.Thread.Sleep(2000);
-                __main_sbgplay(var__ri, "1");
+                __main_sbgplay(var__main_ri, "1");
                 __main_wbmain.Refresh();
                 return "";
             }
