@@ -766,8 +766,8 @@ namespace Dbasic {
                 }
 
                 if (__main_sex != null)
-                    if ((object)__main_sex is IDisposable)
-                        ((IDisposable)(object)__main_sex).Dispose();
+                    if (__main_sex is IDisposable)
+                        ((IDisposable)__main_sex).Dispose();
 
                 var__main_sfields = new String[0];
                 return "";
@@ -1065,10 +1065,10 @@ namespace Dbasic {
                 __main_bin = new BinaryFile.BinaryFile((Stream)htStreams["_main_f1"], Convert.ToBoolean("true".ToLower(cul)));
                 htControls["__main_bin"] = __main_bin;
                 CEnhancedObject.htShemotAzamim[__main_bin] = "__main_bin";
-                this.var__main_fbytes = new byte[(int)(double)__main_bin.Length];
-                __main_bin.ReadBytes((byte[])this.var__main_fbytes, (int)(double)__main_bin.Length);
+                this.var__main_fbytes = new byte[(int)__main_bin.Length];
+                __main_bin.ReadBytes((byte[])this.var__main_fbytes, (int)__main_bin.Length);
                 if (((Array)this.var__main_fbytes).GetLength(0) > 0)  {
-                    var__main_height = __main_bin.BytesToString((byte[])this.var__main_fbytes, 0, (int)(double)__main_bin.Length);
+                    var__main_height = __main_bin.BytesToString((byte[])this.var__main_fbytes, 0, (int)__main_bin.Length);
                     ((Control)__main_txtabout).Text = var__main_height;
                 }
 
@@ -1396,14 +1396,14 @@ namespace Dbasic {
                     }
 
                     if (__main_ndnocat.Count > 0)  {
-                        __main_tvwmain.InsertNode((int)(double)__main_tvwmain.Count, __main_ndnocat.Value);
+                        __main_tvwmain.InsertNode(__main_tvwmain.Count, __main_ndnocat.Value);
                         var__main_dhtm = ", ";
                         var__main_suncats = __main_ndnocat.Count.ToString(cul);
                         var__main_suncats = var__main_dhtm + var__main_suncats + " " + "uncategorized";
                     }
 
                     if (__main_ndnodur.Count > 0)  {
-                        __main_tvwmain.InsertNode((int)(double)__main_tvwmain.Count, __main_ndnodur.Value);
+                        __main_tvwmain.InsertNode(__main_tvwmain.Count, __main_ndnodur.Value);
                         var__main_dhtm = var__main_suncats + ", ";
                         var__main_suncats = __main_ndnodur.Count.ToString(cul);
                         var__main_suncats = var__main_dhtm + var__main_suncats + " " + "of unknown duration";
@@ -1556,7 +1556,7 @@ namespace Dbasic {
                     __main_sbgassoc("0");
                 }
                 else if (var__main_ssbagene.Length > 0) {
-                    if (System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_ssbagene)).ToString(cul).ToLower(cul).ToLower(cul) == "true")  {
+                    if (System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_ssbagene)).ToString(cul).ToLower(cul) == "true")  {
                         __main_sbgassoc("1");
                     }
 
@@ -1756,7 +1756,7 @@ namespace Dbasic {
                 if (__main_alfiles.Count > 0)  {
                     if (this.__main_tvwmain.Action == "bymouse" || this.__main_tvwmain.Action == "bykeyboard") {
                         __main_ndmain.Value = this.__main_tvwmain.SelectedNode;
-                        if (__main_ndmain.IsRoot.ToString(cul).ToLower(cul).ToLower(cul) == "true")
+                        if (__main_ndmain.IsRoot.ToString(cul).ToLower(cul) == "true")
                             __main_ndmain.Expand();
 
                         if (LCompareEqual(var__main_lsort, "1") || LCompareEqual(var__main_lsort, "2"))  {
@@ -1764,7 +1764,7 @@ namespace Dbasic {
                             __main_mnucon.AddItem("&Expand All");
                         }
 
-                        if (__main_ndmain.IsRoot.ToString(cul).ToLower(cul).ToLower(cul) == "true")  {
+                        if (__main_ndmain.IsRoot.ToString(cul).ToLower(cul) == "true")  {
                             if (LCompareEqual(var__main_lsort, "1") || LCompareEqual(var__main_lsort, "2"))  {
                                 __main_flb.AddContextMenu((Control)CEnhancedObject.GetControlStringOrRef("main", __main_tvwmain.ControlRef), __main_mnucon.Value);
                                 return "";
@@ -1802,7 +1802,7 @@ namespace Dbasic {
                         var__main_i = var__main_spath == null ? "" : var__main_spath;
                         this.var__main_lcur = var__main_i;
                         var__main_sbg1 = ((string[,])var__main_sbg)[(int)(var__main_i == "" ? 0 : double.Parse(var__main_i, cul)), 1];
-                        if (System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_sbg1 == null ? "" : var__main_sbg1)).ToString(cul).ToLower(cul).ToLower(cul) == "true")  {
+                        if (System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_sbg1 == null ? "" : var__main_sbg1)).ToString(cul).ToLower(cul) == "true")  {
                             if ((var__main_sbg1 = ((string[,])var__main_sbg)[(int)(var__main_i == "" ? 0 : double.Parse(var__main_i, cul)), 1]) != null) {
                                 var__main_scat = var__main_sbg1;
                             }
@@ -1875,8 +1875,8 @@ namespace Dbasic {
                 __main_reg.CreateSubKey("", var__main_ssf);
                 __main_reg.SetStringValue(var__main_ssf, "WorkPath", var__main_swork);
                 __main_reg.SetDWordValue(var__main_ssf, "Sort", (int)(var__main_lsort == "" ? 0 : double.Parse(var__main_lsort, cul)));
-                __main_reg.SetDWordValue(var__main_ssf, "LastTab", (int)(double)__main_tbsmain.SelectedIndex);
-                __main_reg.SetDWordValue(var__main_ssf, "LastHeight", (int)(double)(__main_tvwmain.Height / fixY));
+                __main_reg.SetDWordValue(var__main_ssf, "LastTab", __main_tbsmain.SelectedIndex);
+                __main_reg.SetDWordValue(var__main_ssf, "LastHeight", (int)(__main_tvwmain.Height / fixY));
                 __main_reg.SetDWordValue(var__main_ssf, "NoSleep", (int)(var__main_lnosleep == "" ? 0 : double.Parse(var__main_lnosleep, cul)));
                 __main_reg.SetDWordValue(var__main_ssf, "Dim", (int)(var__main_ldim == "" ? 0 : double.Parse(var__main_ldim, cul)));
                 if (__main_reg != null)
@@ -1995,11 +1995,11 @@ namespace Dbasic {
 				__main_obj.RunMethod("Start");
 				__main_obj.RunMethod("WaitForExit"); __main_obj.RunMethod("Close");
 				if (__main_obj != null)
-					if ((object)__main_obj is IDisposable)
-						((IDisposable)(object)__main_obj).Dispose();
+					if (__main_obj is IDisposable)
+						((IDisposable)__main_obj).Dispose();
 				if (__main_startinfo != null)
-					if ((object)__main_startinfo is IDisposable)
-						((IDisposable)(object)__main_startinfo).Dispose();
+					if (__main_startinfo is IDisposable)
+						((IDisposable)__main_startinfo).Dispose();
 				return "";
 			}
 			catch (Exception ex) {
